@@ -4,10 +4,9 @@ using System.Collections;
 using System;
 
 
-using SoundManager;
+using static SoundManager;
 using UnityEngine.UI;
 using GameAnalyticsSDK;
-using ConsoliAds;
 using UnityEngine.SceneManagement;
 
 using GameAnalyticsSDK.Events;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-using SoundManager;
+using static SoundManager;
 using UnityEngine.UI;
 
 using GameAnalyticsSDK;

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using UnityEngine.UI;
  
-using ConsoliAds;
 using GameAnalyticsSDK;
 using GameAnalyticsSDK.Events;
 using GameAnalyticsSDK.Setup;

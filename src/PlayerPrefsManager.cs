@@ -6,7 +6,6 @@ using UnityEngine.UI;
 using GameAnalyticsSDK;
 using GameAnalyticsSDK.Events;
 using GameAnalyticsSDK.Setup;
-using ConsoliAds;
 
 public class PlayerPrefsManager : MonoBehaviour {
 
