@@ -18,7 +18,11 @@ public class GameplayTests : SceneTest
 
 	static Collider Car(GameManager game) => game.Cars.transform.GetChild(game.SelectedCar).GetComponent<Collider>();
 
-	static GameObject Part(GameManager game, string name) => game.LevelManager.transform.GetChild(Enumerable.Range(0, game.LevelManager.transform.childCount).First(i => game.LevelManager.transform.GetChild(i).gameObject.name == name)).gameObject;
+	static GameObject Part(GameManager game, string name)
+	{
+		Transform level = game.LevelManager.transform;
+		return Enumerable.Range(0, level.childCount).Select(level.GetChild).First(part => part.gameObject.name == name).gameObject;
+	}
 
 	static int Logged(string line) => Engine.Log.Count(l => l == line);
 
@@ -204,7 +208,7 @@ public class GameplayTests : SceneTest
 	}
 
 	[Fact]
-	public void PauseAndResume()
+	public void InGameMenuPausesResumesReloadsAndLeaves()
 	{
 		GameManager game = Drive();
 		UIManager ui = UIManager.instance;
@@ -212,57 +216,30 @@ public class GameplayTests : SceneTest
 		Assert.True(ui.PauseScreen.activeSelf);
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(1, Logged("ConsoliAds: interstitial 2 requested, none shown"));
-
 		game.Listener.enabled = false;
 		ui.Resume();
 		Assert.False(ui.PauseScreen.activeSelf);
 		Assert.True(game.Listener.enabled);
 		Assert.Equal(1, Time.timeScale);
-	}
-
-	[Theory]
-	[InlineData(false)]
-	[InlineData(true)]
-	public void RestartReloadsTheLevelAndNextLevelTheNextOne(bool next)
-	{
-		GameManager game = Drive();
-		if (next)
-		{
-			UIManager.instance.NextLevel();
-		}
-		else
-		{
-			UIManager.instance.Restart();
-		}
-		Assert.True(UIManager.instance.LoadingScreen.activeSelf);
-		Engine.Run(Engine.FrameTime);
-
-		GameManager reloaded = Object.FindObjectOfType<GameManager>();
-		Assert.NotSame(game, reloaded);
-		Assert.Equal(next ? 1 : 0, reloaded.LevelNumber);
-	}
-
-	[Fact]
-	public void BackToMenuResetsTimeAndLoadsTheMenu()
-	{
-		Drive();
-		UIManager.instance.Pause();
-		UIManager.instance.BackToMenu();
-		Assert.Equal(1, Time.timeScale);
-		Engine.Run(Engine.FrameTime);
-
-		Assert.NotNull(Object.FindObjectOfType<MainMenu>());
-	}
-
-	[Fact]
-	public void DialogueBoxShowsAndHides()
-	{
-		Drive();
-		UIManager ui = UIManager.instance;
 		ui.ShowDialogueBox();
 		Assert.True(ui.DialogueBox.activeSelf);
 		ui.HideDialogueBox();
 		Assert.False(ui.DialogueBox.activeSelf);
+
+		ui.Restart();
+		Assert.True(ui.LoadingScreen.activeSelf);
+		Engine.Run(Engine.FrameTime);
+		Assert.NotSame(game, GameManager.instance);
+		Assert.Equal(0, GameManager.instance.LevelNumber);
+		UIManager.instance.NextLevel();
+		Engine.Run(Engine.FrameTime);
+		Assert.Equal(1, GameManager.instance.LevelNumber);
+
+		UIManager.instance.Pause();
+		UIManager.instance.BackToMenu();
+		Assert.Equal(1, Time.timeScale);
+		Engine.Run(Engine.FrameTime);
+		Assert.NotNull(Object.FindObjectOfType<MainMenu>());
 	}
 
 	[Fact]
