@@ -87,21 +87,27 @@ public class PlayerHealthFunctionality : MonoBehaviour {
 
     public void ReviveHealth()
     {
-        // Revive always restores 100, whatever the health was.
+        // Revive always restores 100, whatever the health was, and ends the offer's pause.
         PlayerHealth =100;
         HealthSlider.value = PlayerHealth;
         HealthRewardedVideoBox.SetActive(false);
+        Time.timeScale = 1;
     }
 
     public void DontReviveHealth()
     {
         HealthRewardedVideoBox.SetActive(false);
+        // Time runs again, and the offer is spent, so the death and its lose screen follow.
+        Time.timeScale = 1;
+        CheckPlayerHealth();
     }
 
     public void NoHealthVideoAvailable()
     {
         HealthRewardedVideoBox.SetActive(false);
         HealthNotAvailableText.SetActive(true);
+        // The scaled-time Invoke needs time running to remove the text.
+        Time.timeScale = 1;
         Invoke("RemoveHealthText",2);
     }
 

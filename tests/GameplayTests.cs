@@ -254,7 +254,7 @@ public class GameplayTests : SceneTest
 		Assert.Equal(0, Time.timeScale);
 
 		health.ReviveHealth();
-		UIManager.instance.Resume();
+		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(100, health.PlayerHealth);
 		Assert.Equal(100, health.HealthSlider.value);
 		Assert.False(health.HealthRewardedVideoBox.activeSelf);
@@ -266,6 +266,20 @@ public class GameplayTests : SceneTest
 		Engine.Run(2.9f);
 		Assert.False(UIManager.instance.LoseScreen.activeSelf);
 		Engine.Run(0.2f);
+		Assert.True(UIManager.instance.LoseScreen.activeSelf);
+	}
+
+	[Fact]
+	public void DecliningTheReviveLetsTimeRunToTheDeathAndLoseScreen()
+	{
+		Drive();
+		PlayerHealthFunctionality health = Object.FindObjectOfType<PlayerHealthFunctionality>();
+		health.ReducePlayerHealth(100);
+		health.DontReviveHealth();
+		Assert.False(health.HealthRewardedVideoBox.activeSelf);
+		Assert.Equal(1, Time.timeScale);
+		Assert.Equal(1, Engine.Log.Count(line => line.EndsWith("trigger Dead")));
+		Engine.Run(3.1f);
 		Assert.True(UIManager.instance.LoseScreen.activeSelf);
 	}
 
@@ -293,7 +307,7 @@ public class GameplayTests : SceneTest
 		PlayerHealthFunctionality health = Object.FindObjectOfType<PlayerHealthFunctionality>();
 		health.ReducePlayerHealth(100);
 		health.NoHealthVideoAvailable();
-		UIManager.instance.Resume();
+		Assert.Equal(1, Time.timeScale);
 		Assert.False(health.HealthRewardedVideoBox.activeSelf);
 		Assert.True(health.HealthNotAvailableText.activeSelf);
 		Engine.Run(1.9f);
