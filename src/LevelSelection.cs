@@ -122,8 +122,8 @@ public class LevelSelection : MonoBehaviour
 		/// </summary>
 		unlocklevels = PlayerPrefs.GetInt("UnlockedLevels");
 		// The bound is inclusive, so UnlockedLevels = 0 enables one button and 3 enables four.
-		// levelBtns must hold more entries than the stored value.
-		for (int i = 0; i <= unlocklevels; i++) {
+		// Winning the last level stores one past the last button, which enables them all.
+		for (int i = 0; i <= unlocklevels && i < levelBtns.Length; i++) {
 			levelBtns [i].GetComponent<Button> ().interactable = true;
 		}
 			

@@ -7,18 +7,20 @@ public class ShowroomTests : SceneTest
 {
 	static CarStats Stats(GameObject car) => car.GetComponent<CarStats>();
 
-	[Fact]
-	public void StartShowsMoneyFirstCarAndUnlockedLevelsThenKeepsOnlyFirstCar()
+	[Theory]
+	[InlineData(3, 4)]
+	[InlineData(10, 10)]
+	public void StartShowsMoneyFirstCarAndUnlockedLevelsThenKeepsOnlyFirstCar(int unlockedLevels, int enabledButtons)
 	{
 		PlayerPrefs.SetInt("Money", 1234);
-		PlayerPrefs.SetInt("UnlockedLevels", 3);
+		PlayerPrefs.SetInt("UnlockedLevels", unlockedLevels);
 		LevelSelection showroom = Open<LevelSelection>("LevelSelection");
 
 		Assert.Equal("1234", showroom.MoneyText.text);
 		Assert.Equal(Stats(showroom.Cars[0]).Speed, showroom.SpeedSlider.value);
 		Assert.Equal(Stats(showroom.Cars[0]).Handling, showroom.HandlingSlider.value);
 		Assert.Equal(Stats(showroom.Cars[0]).Strength, showroom.StrengthSlider.value);
-		Assert.Equal(4, showroom.levelBtns.Count(b => b.GetComponent<Button>().interactable));
+		Assert.Equal(enabledButtons, showroom.levelBtns.Count(b => b.GetComponent<Button>().interactable));
 		Assert.True(showroom.levelBtns[3].GetComponent<Button>().interactable);
 		Assert.All(showroom.Cars, car => Assert.True(car.activeSelf));
 		Engine.Run(0.04f);
