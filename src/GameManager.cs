@@ -277,14 +277,15 @@ public class GameManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A TimeCheck of 125.7 gives 2 minutes and 5 seconds, shown as "02:05".
+	/// A TimeCheck of 125.7 gives 2 minutes and 5 seconds, shown as "02:05". The slightly negative
+	/// TimeCheck of the last frame shows as "00:00".
 	/// </summary>
 	public void TimeToString()
 	{
 		// A perc változó a timecheck / 60 lefele kerekítése 2 számjegyre formázva.
-		string minutes = Mathf.Floor(this.TimeCheck / 60f).ToString("00");
+		string minutes = Mathf.Floor(Mathf.Max(this.TimeCheck, 0f) / 60f).ToString("00");
 		// A másodperc változó a timecheck 60-nal vett maradéka lefele kerekítve, 2 számjegyre formázva.
-		string seconds = Mathf.Floor(this.TimeCheck % 60f).ToString("00");
+		string seconds = Mathf.Floor(Mathf.Max(this.TimeCheck, 0f) % 60f).ToString("00");
 		// A formattedtext változó szövegként kérjük le "0:1" format esetében.
 		string formattedText = string.Format("{0}:{1}", minutes, seconds);
 		// Az időszöveg szöveget a formattedtext változóra változtatjuk.

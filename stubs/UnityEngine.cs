@@ -214,6 +214,7 @@ namespace UnityEngine
 	{
 		public static float Floor(float f) => (float)Math.Floor(f);
 		public static float Clamp(float value, float min, float max) => Math.Max(min, Math.Min(max, value));
+		public static float Max(float a, float b) => Math.Max(a, b);
 	}
 
 	public static class Time
