@@ -267,7 +267,10 @@ public class GameManager : MonoBehaviour
 	public void PlayClickSound()
 	{
 		// sfxplayer playoneshot a clicksound.
-		this.SFXPLayer.PlayOneShot(this.ClickSound);
+		if (PlayerPrefs.GetInt("SoundOnOff") == 1)
+		{
+			this.SFXPLayer.PlayOneShot(this.ClickSound);
+		}
 	}
 
 	public void PlayCheckpointSound()

@@ -443,7 +443,9 @@ public class LevelSelection : MonoBehaviour
 
 	public void PlayClickSound()
 	{
-		SFXPlayer.PlayOneShot (ClickSound);
+		if (PlayerPrefs.GetInt ("SoundOnOff") == 1) {
+			SFXPlayer.PlayOneShot (ClickSound);
+		}
 	}
 
 	public void UnlockAllLevelsButton()

@@ -147,7 +147,7 @@ public class MainMenu : MonoBehaviour
 
 	public void ClickSoundButton()
 	{
-		// The click plays only when sound is switched on, after the music is enabled.
+		// The click plays only when sound is switched on, once the setting is saved.
 		if ((PlayerPrefs.GetInt ("SoundOnOff") == 1)) {
 			SoundButton.GetComponentInChildren<Text> ().text = "Sound: OFF";
 			MusicPlayer.enabled = false;
@@ -157,14 +157,16 @@ public class MainMenu : MonoBehaviour
 		} else if (PlayerPrefs.GetInt ("SoundOnOff") == 0) {
 			SoundButton.GetComponentInChildren<Text> ().text = "Sound: ON";
 			MusicPlayer.enabled = true;
-			PlayClickSound ();
 			PlayerPrefs.SetInt ("SoundOnOff", 1);
+			PlayClickSound ();
 		}
 	}
 
 	public void PlayClickSound()
 	{
-		SFXPlayer.PlayOneShot (ClickSound);
+		if (PlayerPrefs.GetInt ("SoundOnOff") == 1) {
+			SFXPlayer.PlayOneShot (ClickSound);
+		}
 	}
 		
 }
