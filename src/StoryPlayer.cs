@@ -38,8 +38,8 @@ public class StoryPlayer : MonoBehaviour {
             yield return new WaitForSeconds(Times[i]);
             Cameras[i].SetActive(false);
         }
-        // After the last shot the level-selection scene loads. SkipButton starts the same load
-        // early.
+        // After the last shot the level-selection scene loads. SkipButton stops the story and starts
+        // the same load early.
         StartCoroutine(Loading("LevelSelection"));
     }
 
@@ -68,7 +68,12 @@ public class StoryPlayer : MonoBehaviour {
 
     public void SkipButton()
     {
-        StartCoroutine(Loading("LevelSelection"));
+        // Only the first press loads, and the stopped story starts no second load.
+        if (asyncLevelLoad == null)
+        {
+            StopCoroutine("StartStory");
+            StartCoroutine(Loading("LevelSelection"));
+        }
         SoundManager.AudioManagement.PlayClickSound();
         
         

@@ -124,7 +124,14 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(string methodName)
 		{
-			return StartCoroutine((System.Collections.IEnumerator)Engine.Call(this, methodName, null));
+			Coroutine coroutine = StartCoroutine((System.Collections.IEnumerator)Engine.Call(this, methodName, null));
+			coroutine.method = methodName;
+			return coroutine;
+		}
+
+		public void StopCoroutine(string methodName)
+		{
+			Engine.Stop(this, methodName);
 		}
 
 		public Coroutine StartCoroutine(System.Collections.IEnumerator routine)
