@@ -77,7 +77,6 @@ public class UIManager : MonoBehaviour {
         LevelPointText.text = GameManager.instance.LevelManager.WinPoints.ToString();
 
 
-        int Bonus =(int) GameManager.instance.TimeCheck *2;
         // TimeCheck is truncated, then rounded up to a multiple of ten: 37.8 gives 37, shown as
         // 40.
         int BonusInTens = RoundUp((int)GameManager.instance.TimeCheck);
@@ -91,8 +90,8 @@ public class UIManager : MonoBehaviour {
             // points + 25 clean driving + 40 time bonus = 165.
             int totalPoints = Points + GameManager.instance.CleanDrivingPoints + BonusInTens;
            
-            TotalPointsText.text = (totalPoints).ToString();
-            int PlayerPoints = PlayerPrefs.GetInt("Money") + (totalPoints);
+            TotalPointsText.text = totalPoints.ToString();
+            int PlayerPoints = PlayerPrefs.GetInt("Money") + totalPoints;
             PlayerPrefs.SetInt("Money", PlayerPoints);
             
         }
@@ -102,9 +101,9 @@ public class UIManager : MonoBehaviour {
             
             int totalPoints = Points + BonusInTens;
             
-            TotalPointsText.text = (totalPoints).ToString();
+            TotalPointsText.text = totalPoints.ToString();
             
-            int PlayerPoints = PlayerPrefs.GetInt("Money") + (totalPoints);
+            int PlayerPoints = PlayerPrefs.GetInt("Money") + totalPoints;
             PlayerPrefs.SetInt("Money", PlayerPoints);
 
         }
