@@ -13,8 +13,8 @@ public class UIManager : MonoBehaviour {
     public GameObject LoseScreen;
     public GameObject DialogueBox;
     public GameObject GameCompleteScreen;
-    int LevelChecker;
-    int LevelCheckerReference;
+    int CurrentLevel;
+    int UnlockedLevels;
 
     #region Level Win Screen Text
     public Text LevelPointText;
@@ -61,13 +61,13 @@ public class UIManager : MonoBehaviour {
     {
         WinScreen.SetActive(true);
         GameManager.instance.Listener.enabled = false;
-        LevelChecker = PlayerPrefs.GetInt("CurrentLevel");
-        LevelCheckerReference = PlayerPrefs.GetInt("UnlockedLevels");
+        CurrentLevel = PlayerPrefs.GetInt("CurrentLevel");
+        UnlockedLevels = PlayerPrefs.GetInt("UnlockedLevels");
         // Unlocks the next level only when the won level is at or beyond UnlockedLevels.
         // CurrentLevel 3 with UnlockedLevels 3 sets 4, while replaying level 1 changes nothing.
-        if (LevelChecker >= LevelCheckerReference)
+        if (CurrentLevel >= UnlockedLevels)
         {
-            PlayerPrefs.SetInt("UnlockedLevels", LevelChecker + 1);
+            PlayerPrefs.SetInt("UnlockedLevels", CurrentLevel + 1);
         }
         
         Time.timeScale = 0;
