@@ -57,9 +57,9 @@ public class GameManager : MonoBehaviour
 		// A leveltext szövegének hozzáfűzése a levelmanager levelno-jához.
 		this.LevelNumberText.text += this.LevelManager.LevelNo;
 		// A kiválasztott autó transformjának pozíciója a levelmanager startingpositionplayer transformjává változtatása.
-		this.Cars.transform.GetChild(this.SelectedCar).position = this.LevelManager.StartingPositionPlayer.transform.position;
+		this.Cars.transform.GetChild(this.SelectedCar).position = this.LevelManager.StartingPositionPlayer.position;
 		// A kiválasztott autó transformjának forgatása a levelmenager startingpositionplayer transformjával.
-		this.Cars.transform.GetChild(this.SelectedCar).rotation = this.LevelManager.StartingPositionPlayer.transform.rotation;
+		this.Cars.transform.GetChild(this.SelectedCar).rotation = this.LevelManager.StartingPositionPlayer.rotation;
 		// A kiválasztott autó hozzáadóerő Rigidbody komponensének meghívása.
 		this.Cars.transform.GetChild(this.SelectedCar).gameObject.GetComponent<Rigidbody>().AddForce(new Vector3(0f, 0f, 0f));
 		// A kiválasztott autó aktiválása.

@@ -48,7 +48,7 @@ public class StoryPlayer : MonoBehaviour {
         {
             if (asyncLevelLoad != null)
            { 
-                LoadingFiller.GetComponent<Image>().fillAmount = asyncLevelLoad.progress;
+                LoadingFiller.fillAmount = asyncLevelLoad.progress;
            }
         }
         catch (System.NullReferenceException)
