@@ -289,10 +289,8 @@ public class GameManager : MonoBehaviour
 		string minutes = Mathf.Floor(Mathf.Max(this.TimeCheck, 0f) / 60f).ToString("00");
 		// A másodperc változó a timecheck 60-nal vett maradéka lefele kerekítve, 2 számjegyre formázva.
 		string seconds = Mathf.Floor(Mathf.Max(this.TimeCheck, 0f) % 60f).ToString("00");
-		// A formattedtext változó szövegként kérjük le "0:1" format esetében.
-		string formattedText = string.Format("{0}:{1}", minutes, seconds);
-		// Az időszöveg szöveget a formattedtext változóra változtatjuk.
-		this.TimeText.text = formattedText;
+		// Az időszöveg szövege "0:1" formátumban.
+		this.TimeText.text = string.Format("{0}:{1}", minutes, seconds);
 	}
 
 	// Az instance.

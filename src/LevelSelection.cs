@@ -408,8 +408,7 @@ public class LevelSelection : MonoBehaviour
 
 	public void UpdateMoney()
 	{
-		string money = PlayerPrefs.GetInt ("Money").ToString ();
-		MoneyText.text = money;
+		MoneyText.text = PlayerPrefs.GetInt ("Money").ToString ();
 	}
 
 	public void BackFromLevelSelection()
