@@ -113,7 +113,7 @@ public class LevelSelection : MonoBehaviour
 			MusicPlayer.enabled = true;
 		} else {
 			MusicPlayer.enabled = false;
-		};
+		}
     
 		FinalCarIndex = Cars.Length;
 

@@ -148,7 +148,7 @@ public class MainMenu : MonoBehaviour
 	public void ClickSoundButton()
 	{
 		// The click plays only when sound is switched on, once the setting is saved.
-		if ((PlayerPrefs.GetInt ("SoundOnOff") == 1)) {
+		if (PlayerPrefs.GetInt ("SoundOnOff") == 1) {
 			SoundButton.GetComponentInChildren<Text> ().text = "Sound: OFF";
 			MusicPlayer.enabled = false;
 
